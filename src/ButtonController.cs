@@ -1,0 +1,58 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class ButtonController : MonoBehaviour {
+
+    private Stack<IAdvertisment> activeAds;
+
+    public event Action BackButtonPressed;
+
+    private void Awake()
+    {
+        activeAds = new Stack<IAdvertisment>();
+        SubscribeAds();
+    }
+
+    private void Update()
+    {
+        if(ButtonPressed())
+        {
+            if (NoActiveAds())
+                OnBackButtonPressed();
+            else
+                CloseTopmostAd();
+        }
+    }
+
+    private bool NoActiveAds()
+    {
+        return activeAds.Count == 0;
+    }
+
+    private void SubscribeAds()
+    {
+        IEnumerable<IAdvertisment> ads = null;
+        foreach(var ad in ads)
+        {
+            ad.Appeared += sender => activeAds.Push(sender);
+        }
+    }
+
+    private bool ButtonPressed()
+    {
+        return true;
+    }
+
+    private void CloseTopmostAd()
+    {
+        var popAd = activeAds.Pop();
+        popAd.Close();
+    }
+
+    private void OnBackButtonPressed()
+    {
+        if (BackButtonPressed != null)
+            BackButtonPressed();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Crosspromo {
+	public class Banner  {
+
+		public string ButtonURL;
+		public string ImageURL;
+	}
+}

@@ -1,0 +1,34 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Crosspromo {
+	public class BannerPanel : MonoBehaviour {
+
+		public string ButtonURL;
+
+		public void SetBannerImage(string ImageURL){
+			StartCoroutine(DownloadBannerImage(ImageURL));
+		}
+
+		public void SetButtonURL(string Url){
+			ButtonURL = Url;
+		}
+
+		IEnumerator DownloadBannerImage(string ImageURL){
+			WWW IconFile = new WWW(ImageURL);
+			yield return IconFile;
+			if (IconFile.error == null) {
+				Sprite Icon = new Sprite ();
+				Icon = Sprite.Create (IconFile.texture, new Rect (0, 0, IconFile.texture.width, IconFile.texture.height), Vector2.zero);
+				GetComponent<Image> ().color = new Color32 (255, 255, 255, 255);
+				GetComponent<Image> ().sprite = Icon;
+			}
+		}
+
+		public void OpenLink(){
+			Application.OpenURL(ButtonURL);
+		}
+	}
+}

@@ -1,0 +1,50 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Crosspromo {
+	public class CrossLinksAppPanel : MonoBehaviour {
+		public GameObject AppIcon;
+		public GameObject AppName;
+		public GameObject AppPromoText;
+		public string ButtonURL;
+		public string BundleName;
+
+		public void SetAppName (string AppNameText) {
+			AppName.GetComponent<Text>().text = AppNameText;
+		}
+
+		public void SetAppPromoText (string AppPromoString) {
+			AppPromoText.GetComponent<Text>().text = AppPromoString;
+		}
+
+		public void SetAppIcon (string ImageURL){
+			StartCoroutine(DownloadIcon(ImageURL));
+		}
+
+		public void SetButtonURL(string Url){
+			ButtonURL = Url;
+		}
+
+		public void SetBundleName(string bundleName){
+			BundleName = bundleName;
+		}
+
+		IEnumerator DownloadIcon(string ImageURL){
+			WWW IconFile = new WWW(ImageURL);
+			yield return IconFile;
+			if (IconFile.error == null) {
+				Sprite Icon = new Sprite ();
+				Icon = Sprite.Create (IconFile.texture, new Rect (0, 0, IconFile.texture.width, IconFile.texture.height),Vector2.zero);
+				AppIcon.GetComponent<Image>().color = new Color32 (255, 255, 255, 255);
+				AppIcon.GetComponent<Image>().sprite = Icon;
+			}
+		}
+
+		public void OpenLink(){
+			Reports.ReportCrossLnikTransition (BundleName);
+			Application.OpenURL(ButtonURL);
+		}
+	}
+}

@@ -1,0 +1,24 @@
+/// <summary>
+/// Grid and Tiles of one field; Width is Grid's second dimension and Heidht its first.
+/// </summary>
+public struct FieldConfig
+{
+    public short[,] Grid;
+    public short[,] Tiles;
+
+    public int Width
+    {
+        get
+        {
+            return Grid.GetLength(1);
+        }
+    }
+
+    public int Heidht
+    {
+        get
+        {
+            return Grid.GetLength(0);
+        }
+    }
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Anything that can be run with one call.
+/// </summary>
+public interface IExecutable
+{
+	void Execute();
+}
