@@ -1,0 +1,45 @@
+// Stands in for the Unity engine: UnityEngine.Bounds, an axis-aligned box.
+namespace UnityEngine
+{
+    public struct Bounds
+    {
+        public Vector3 center;
+        public Vector3 extents;
+
+        public Bounds(Vector3 center, Vector3 size)
+        {
+            this.center = center;
+            extents = size * 0.5f;
+        }
+
+        public Vector3 size
+        {
+            get { return extents * 2; }
+            set { extents = value * 0.5f; }
+        }
+
+        public Vector3 min
+        {
+            get { return center - extents; }
+        }
+
+        public Vector3 max
+        {
+            get { return center + extents; }
+        }
+
+        public bool Contains(Vector3 point)
+        {
+            Vector3 lo = min;
+            Vector3 hi = max;
+            return point.x >= lo.x && point.x <= hi.x
+                && point.y >= lo.y && point.y <= hi.y
+                && point.z >= lo.z && point.z <= hi.z;
+        }
+
+        public override string ToString()
+        {
+            return "Center: " + center + ", Extents: " + extents;
+        }
+    }
+}

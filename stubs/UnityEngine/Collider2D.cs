@@ -1,0 +1,12 @@
+// Stands in for the Unity engine: UnityEngine.Collider2D. No physics: colliders only answer
+// whether a world point lies on them (for mouse clicks and Physics2D.Raycast).
+namespace UnityEngine
+{
+    public class Collider2D : Behaviour
+    {
+        public virtual bool OverlapPoint(Vector2 point)
+        {
+            return false;
+        }
+    }
+}

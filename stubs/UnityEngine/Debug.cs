@@ -1,0 +1,21 @@
+// Stands in for the Unity engine: UnityEngine.Debug; every message is one line on Engine.Log.
+namespace UnityEngine
+{
+    public static class Debug
+    {
+        public static void Log(object message)
+        {
+            Engine.Write(message == null ? "Null" : message.ToString());
+        }
+
+        public static void LogWarning(object message)
+        {
+            Log(message);
+        }
+
+        public static void LogError(object message)
+        {
+            Log(message);
+        }
+    }
+}

@@ -1,0 +1,15 @@
+// Stands in for the Unity engine: UnityEngine.Font, a name only.
+namespace UnityEngine
+{
+    public class Font : Object
+    {
+        public Font()
+        {
+        }
+
+        public Font(string name)
+        {
+            this.name = name;
+        }
+    }
+}

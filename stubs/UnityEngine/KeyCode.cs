@@ -1,0 +1,10 @@
+// Stands in for the Unity engine: UnityEngine.KeyCode, the keys the game reads (the back key is
+// Escape on a phone).
+namespace UnityEngine
+{
+    public enum KeyCode
+    {
+        None = 0,
+        Escape = 27
+    }
+}

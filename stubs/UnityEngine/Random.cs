@@ -1,0 +1,30 @@
+// Stands in for the Unity engine: UnityEngine.Random, one shared generator; InitState seeds it.
+namespace UnityEngine
+{
+    public static class Random
+    {
+        private static System.Random generator = new System.Random();
+
+        public static void InitState(int seed)
+        {
+            generator = new System.Random(seed);
+        }
+
+        // max is excluded; min is returned when max <= min.
+        public static int Range(int min, int max)
+        {
+            return max <= min ? min : generator.Next(min, max);
+        }
+
+        // Both ends included.
+        public static float Range(float min, float max)
+        {
+            return min + (float)generator.NextDouble() * (max - min);
+        }
+
+        public static float value
+        {
+            get { return (float)generator.NextDouble(); }
+        }
+    }
+}
