@@ -79,7 +79,7 @@ abstract public class ActiveAbility : Ability
     public event Action<ActiveAbility> Enabled;
     public event Action<ActiveAbility> Disabled;
     
-    protected void OnUsed(AbilityUsedEventArgs args)
+    protected void OnUsed(AbilityUsedEventArgs args = null)
     {
         _config.SelfField.MouseUp -= CheckMouseUp;
         _config.EnemyField.MouseUp -= CheckMouseUp;

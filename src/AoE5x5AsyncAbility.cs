@@ -134,5 +134,9 @@ public class AoE5x5AsyncAbility : ActiveAbility, IChargable
         var cardinalPoint = posList.First();
         var dangerZone = cardinalPoint.Add(4, -4);
         var maxShift = Random.Range(0, 5);
+        DangerZone = Point.PointsBetween(shift(cardinalPoint, maxShift), shift(dangerZone, maxShift))
+            .Where(p => !field.BeyondMap(p)).ToList();
+        foreach (var p in DangerZone)
+            Level.Marker.SetMark(MarkType.Warning, field.PointToVector(p), true);
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 public class ButtonController : MonoBehaviour {
@@ -32,7 +33,7 @@ public class ButtonController : MonoBehaviour {
 
     private void SubscribeAds()
     {
-        IEnumerable<IAdvertisment> ads = null;
+        IEnumerable<IAdvertisment> ads = FindObjectsOfType<MonoBehaviour>().OfType<IAdvertisment>();
         foreach(var ad in ads)
         {
             ad.Appeared += sender => activeAds.Push(sender);
@@ -41,7 +42,7 @@ public class ButtonController : MonoBehaviour {
 
     private bool ButtonPressed()
     {
-        return true;
+        return Input.GetKeyDown(KeyCode.Escape);
     }
 
     private void CloseTopmostAd()

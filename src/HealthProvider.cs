@@ -43,7 +43,7 @@ public class HealthProvider : MonoBehaviour
         }
     }
 
-    public void Injure(int damage)
+    public void Injure(int damage = 1)
     {
         Value -= damage;
 

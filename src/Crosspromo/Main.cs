@@ -282,4 +282,26 @@ namespace Crosspromo
             return result;           
         }
     }
+
+    public delegate void BannerXmlLoaded(XmlDocument xml);
+
+    public delegate void CrossLinksXmlLoaded(XmlDocument xml);
+
+    public delegate void CrossLinksXmlDownloadFailed();
+
+    public delegate void PushCampaignsXmlLoaded(XmlDocument xml);
+
+    public enum Platform
+    {
+        Android,
+        iOS
+    }
+
+    public enum ReportType
+    {
+        AppStart,
+        PushShow,
+        PushTransition,
+        CrosspromoTransition
+    }
 }

@@ -1,0 +1,8 @@
+/*
+ * Languages the localisation data holds.
+ */
+public enum Languages
+{
+	English,
+	Russian
+}
