@@ -33,7 +33,7 @@ public class ButtonController : MonoBehaviour {
 
     private void SubscribeAds()
     {
-        IEnumerable<IAdvertisment> ads = FindObjectsOfType<MonoBehaviour>().OfType<IAdvertisment>();
+        IEnumerable<IAdvertisment> ads = FindObjectsOfType<MonoBehaviour>(true).OfType<IAdvertisment>();
         foreach(var ad in ads)
         {
             ad.Appeared += sender => activeAds.Push(sender);

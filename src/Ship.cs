@@ -84,7 +84,7 @@ public class Ship : MonoBehaviour
 		{
 			this.MouseUp = null;
 			this.MouseDown = null;
-			this.MouseUp = null;
+			this.MouseDrag = null;
 			this.Visible(true);
 			Dead(this);
 		};

@@ -4,7 +4,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 namespace Crosspromo {
-	public class PushPanel : MonoBehaviour {
+	public class PushPanel : MonoBehaviour, IAdvertisment {
+		public event System.Action<IAdvertisment> Appeared;
 		public GameObject AppIcon;
 		public GameObject AppName;
 		public GameObject AppPromoText;
@@ -49,6 +50,15 @@ namespace Crosspromo {
 		}
 		void Start () {
 			Reports.ReportPushMessageShowed(PushCampaignId);
+		}
+
+		void OnEnable () {
+			if (Appeared != null)
+				Appeared(this);
+		}
+
+		public void Close () {
+			CloseWindow();
 		}
 
 		public void OpenLink () {

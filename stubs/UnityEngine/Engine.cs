@@ -176,12 +176,12 @@ namespace UnityEngine
             }
         }
 
-        internal static List<Object> FindObjects(Type type)
+        internal static List<Object> FindObjects(Type type, bool includeInactive)
         {
             var found = new List<Object>();
             foreach (GameObject go in objects)
             {
-                if (go.destroyed || !go.activeInHierarchy)
+                if (go.destroyed || !(includeInactive || go.activeInHierarchy))
                     continue;
                 if (type.IsInstanceOfType(go))
                     found.Add(go);

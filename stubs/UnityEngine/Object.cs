@@ -107,20 +107,10 @@ namespace UnityEngine
             Engine.Destroy(obj);
         }
 
-        public static T[] FindObjectsOfType<T>() where T : Object
+        // Scene objects of type T, those on inactive objects too when includeInactive is set.
+        public static T[] FindObjectsOfType<T>(bool includeInactive = false) where T : Object
         {
-            return Array.ConvertAll(FindObjectsOfType(typeof(T)), o => (T)o);
-        }
-
-        public static Object[] FindObjectsOfType(Type type)
-        {
-            return Engine.FindObjects(type).ToArray();
-        }
-
-        public static T FindObjectOfType<T>() where T : Object
-        {
-            T[] found = FindObjectsOfType<T>();
-            return found.Length > 0 ? found[0] : null;
+            return Engine.FindObjects(typeof(T), includeInactive).ConvertAll(o => (T)o).ToArray();
         }
     }
 }
