@@ -217,7 +217,7 @@ public class PrepareManager
     {
         foreach (var ship in _ships)
         {
-            ship.MouseDrag -= Ship_MouseDown;
+            ship.Dragging = false;
             ship.MouseUp -= Ship_MouseUp;
             ship.MouseDown -= Ship_MouseDown;
         }

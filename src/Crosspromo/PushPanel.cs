@@ -58,7 +58,8 @@ namespace Crosspromo {
 		}
 
 		public void Close () {
-			CloseWindow();
+			if (gameObject.activeSelf)
+				CloseWindow();
 		}
 
 		public void OpenLink () {
