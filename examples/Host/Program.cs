@@ -19,9 +19,8 @@ namespace Host
 				Application.systemLanguage = (SystemLanguage)Enum.Parse(typeof(SystemLanguage), language, true);
 			PlayerPrefs.FilePath = Setting(args, "PLAYERPREFS") ?? Path.Combine(Path.GetTempPath(), "naval-game-playerprefs.txt");
 			Application.dataPath = Setting(args, "DATA") ?? FindSrc();
-			var server = Setting(args, "PROMO_SERVER");
-			if (server != null)
-				Crosspromo.Main.ServerURL = server;
+			// The promo server stand-in on this machine (README); the address written in the code is never used.
+			Crosspromo.Main.ServerURL = Setting(args, "PROMO_SERVER") ?? "http://127.0.0.1:8085/";
 			var seed = Setting(args, "SEED");
 			if (seed != null)
 				UnityEngine.Random.InitState(int.Parse(seed));
