@@ -1,5 +1,5 @@
 // Stands in for the Unity engine: UnityEngine.Behaviour, a component that can be switched off.
-// Switching a MonoBehaviour calls its OnEnable / OnDisable when its object is active.
+// Switching a MonoBehaviour on calls its OnEnable when its object is active.
 namespace UnityEngine
 {
     public class Behaviour : Component

@@ -12,12 +12,6 @@ namespace UnityEngine
             extents = size * 0.5f;
         }
 
-        public Vector3 size
-        {
-            get { return extents * 2; }
-            set { extents = value * 0.5f; }
-        }
-
         public Vector3 min
         {
             get { return center - extents; }
@@ -35,11 +29,6 @@ namespace UnityEngine
             return point.x >= lo.x && point.x <= hi.x
                 && point.y >= lo.y && point.y <= hi.y
                 && point.z >= lo.z && point.z <= hi.z;
-        }
-
-        public override string ToString()
-        {
-            return "Center: " + center + ", Extents: " + extents;
         }
     }
 }

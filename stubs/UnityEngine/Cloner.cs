@@ -16,15 +16,13 @@ namespace UnityEngine
     {
         private const int MaxDepth = 10;
 
-        internal static Object Clone(Object original, Transform parent, bool worldSpace, Vector3? position, Quaternion? rotation)
+        internal static Object Clone(Object original, Vector3? position, Quaternion? rotation)
         {
             if (original == null)
                 throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject source = original as GameObject;
             if (source == null && original is Component)
                 source = ((Component)original).gameObject;
-            if (source == null)
-                throw new ArgumentException("Only GameObjects and components can be instantiated.");
 
             var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
             var pairs = new List<KeyValuePair<Component, Component>>();
@@ -33,8 +31,6 @@ namespace UnityEngine
             foreach (KeyValuePair<Component, Component> pair in pairs)
                 CopyFields(pair.Key, pair.Value, pair.Key.GetType(), typeof(Component), map, 0);
             Transform t = root.transform;
-            if (!ReferenceEquals(parent, null))
-                t.Reparent(parent, worldSpace);
             if (position.HasValue)
                 t.position = position.Value;
             if (rotation.HasValue)

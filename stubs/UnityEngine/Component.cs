@@ -1,4 +1,4 @@
-// Stands in for the Unity engine: UnityEngine.Component. Its name and tag are its GameObject's.
+// Stands in for the Unity engine: UnityEngine.Component. Its name is its GameObject's.
 namespace UnityEngine
 {
     public class Component : Object
@@ -15,12 +15,6 @@ namespace UnityEngine
             get { return gameObjectCore.transform; }
         }
 
-        public string tag
-        {
-            get { return gameObjectCore.tag; }
-            set { gameObjectCore.tag = value; }
-        }
-
         internal override string NameCore
         {
             get { return gameObjectCore.name; }
@@ -32,19 +26,9 @@ namespace UnityEngine
             get { return destroyed || ReferenceEquals(gameObjectCore, null) || gameObjectCore.destroyed; }
         }
 
-        public bool CompareTag(string tag)
-        {
-            return gameObjectCore.CompareTag(tag);
-        }
-
         public T GetComponent<T>()
         {
             return gameObjectCore.GetComponent<T>();
-        }
-
-        public Component GetComponent(System.Type type)
-        {
-            return gameObjectCore.GetComponent(type);
         }
 
         public T GetComponentInChildren<T>()
@@ -52,9 +36,9 @@ namespace UnityEngine
             return gameObjectCore.GetComponentInChildren<T>();
         }
 
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
+        public T[] GetComponentsInChildren<T>()
         {
-            return gameObjectCore.GetComponentsInChildren<T>(includeInactive);
+            return gameObjectCore.GetComponentsInChildren<T>();
         }
     }
 }

@@ -1,6 +1,6 @@
 // Stands in for the Unity engine: UnityEngine.Coroutine, a routine run a step a frame. It waits
-// one frame for null or any other value, simulated seconds for WaitForSeconds, a WWW until it is
-// done, and another Coroutine until that one ends. An exception ends it and is logged.
+// one frame for null or any other value, simulated seconds for WaitForSeconds, and a WWW until it
+// is done. An exception ends it and is logged.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -16,7 +16,6 @@ namespace UnityEngine
         private int yieldFrame;
         private double resumeTime;
         private WWW download;
-        private Coroutine inner;
         internal bool finished;
 
         private Coroutine(MonoBehaviour owner, IEnumerator routine)
@@ -57,8 +56,6 @@ namespace UnityEngine
                 return false;
             if (download != null)
                 download.WaitDone();
-            if (inner != null)
-                return inner.finished;
             return Time.Now >= resumeTime - 1e-6;
         }
 
@@ -84,7 +81,6 @@ namespace UnityEngine
             var wait = current as WaitForSeconds;
             resumeTime = wait == null ? 0 : Time.Now + wait.seconds;
             download = current as WWW;
-            inner = current as Coroutine;
         }
     }
 }

@@ -146,7 +146,6 @@ namespace UnityEngine
             if (obj.destroyed)
                 return;
             var go = obj as GameObject;
-            var component = obj as Component;
             if (go != null)
             {
                 var tree = new List<GameObject>();
@@ -162,17 +161,6 @@ namespace UnityEngine
                     objects.Remove(g);
                     templates.Remove(g);
                 }
-            }
-            else if (component != null && !(component is Transform))
-            {
-                if (component is MonoBehaviour && !component.gameObject.template)
-                    LifeCycle.Unload((MonoBehaviour)component);
-                component.gameObject.components.Remove(component);
-                component.destroyed = true;
-            }
-            else if (component == null)
-            {
-                obj.destroyed = true;
             }
         }
 

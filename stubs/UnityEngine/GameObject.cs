@@ -14,22 +14,12 @@ namespace UnityEngine
         private bool activeSelfCore = true;
         private string tagCore = "Untagged";
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
         public GameObject(string name)
         {
             this.name = name;
             transformCore = new Transform();
             Attach(transformCore);
             Engine.Register(this);
-        }
-
-        public GameObject(string name, params Type[] components) : this(name)
-        {
-            foreach (Type type in components)
-                AddComponent(type);
         }
 
         public Transform transform
@@ -114,36 +104,28 @@ namespace UnityEngine
             return default(T);
         }
 
-        public Component GetComponent(Type type)
-        {
-            foreach (Component c in components)
-                if (type.IsInstanceOfType(c))
-                    return c;
-            return null;
-        }
-
         public T GetComponentInChildren<T>()
         {
             T[] found = GetComponentsInChildren<T>();
             return found.Length > 0 ? found[0] : default(T);
         }
 
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
+        public T[] GetComponentsInChildren<T>()
         {
             var found = new List<T>();
-            Collect(this, includeInactive, found);
+            Collect(this, found);
             return found.ToArray();
         }
 
-        private static void Collect<T>(GameObject go, bool includeInactive, List<T> found)
+        private static void Collect<T>(GameObject go, List<T> found)
         {
-            if (!includeInactive && !go.activeInHierarchy)
+            if (!go.activeInHierarchy)
                 return;
             foreach (Component c in go.components)
                 if (c is T)
                     found.Add((T)(object)c);
             foreach (Transform child in go.transformCore.children)
-                Collect(child.gameObject, includeInactive, found);
+                Collect(child.gameObject, found);
         }
 
         public static GameObject FindGameObjectWithTag(string tag)

@@ -18,16 +18,6 @@ namespace UnityEngine
             return button == 0 && held;
         }
 
-        public static bool GetMouseButtonDown(int button)
-        {
-            return button == 0 && down;
-        }
-
-        public static bool GetMouseButtonUp(int button)
-        {
-            return button == 0 && up;
-        }
-
         public static bool GetKeyDown(KeyCode key)
         {
             return keysDown.Contains(key);
@@ -40,14 +30,8 @@ namespace UnityEngine
                 if (!held)
                     return new Touch[0];
                 var touch = new Touch();
-                touch.position = mousePosition;
                 return new[] { touch };
             }
-        }
-
-        public static int touchCount
-        {
-            get { return held ? 1 : 0; }
         }
     }
 }

@@ -1,5 +1,5 @@
 // Stands in for the Unity engine: the calls it makes on the game's MonoBehaviours. Awake (then
-// OnEnable) when an object is first active, OnEnable / OnDisable as it is switched, Start before
+// OnEnable) when an object is first active, OnEnable again as it is switched on, Start before
 // the first Update (an IEnumerator Start runs as a coroutine), Update and FixedUpdate each frame,
 // and messages such as OnMouseDown. Methods are found by name, private ones included. An exception
 // from any of them is logged and the loop goes on.
@@ -97,32 +97,19 @@ namespace UnityEngine
                     else if (!mb.enabled && mb.enableCalled)
                     {
                         mb.enableCalled = false;
-                        Call(mb, "OnDisable");
                     }
                 }
                 else
                 {
-                    if (mb.enableCalled)
-                    {
-                        mb.enableCalled = false;
-                        Call(mb, "OnDisable");
-                    }
+                    mb.enableCalled = false;
                     Coroutine.StopAll(mb);
                 }
             }
         }
 
-        // Calls OnDisable and OnDestroy, as Unity does for an object going away.
+        // Stops its coroutines, as Unity does for an object going away.
         internal static void Unload(MonoBehaviour mb)
         {
-            Coroutine.StopAll(mb);
-            if (mb.enableCalled)
-            {
-                mb.enableCalled = false;
-                Call(mb, "OnDisable");
-            }
-            if (mb.awoken)
-                Call(mb, "OnDestroy");
             Coroutine.StopAll(mb);
         }
 

@@ -1,5 +1,5 @@
 // Stands in for the Unity engine: UnityEngine.MonoBehaviour, the base of the game's scripts. The
-// engine finds their Awake, OnEnable, Start, Update, FixedUpdate, OnDisable and OnMouse* methods by
+// engine finds their Awake, OnEnable, Start, Update, FixedUpdate and OnMouse* methods by
 // name (private ones too); see LifeCycle.
 using System.Collections;
 

@@ -66,37 +66,12 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object
         {
-            return (T)Cloner.Clone(original, null, false, null, null);
+            return (T)Cloner.Clone(original, null, null);
         }
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            return (T)Cloner.Clone(original, null, false, position, rotation);
-        }
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-        {
-            return (T)Cloner.Clone(original, parent, true, position, rotation);
-        }
-
-        public static T Instantiate<T>(T original, Transform parent) where T : Object
-        {
-            return (T)Cloner.Clone(original, parent, false, null, null);
-        }
-
-        public static T Instantiate<T>(T original, Transform parent, bool instantiateInWorldSpace) where T : Object
-        {
-            return (T)Cloner.Clone(original, parent, instantiateInWorldSpace, null, null);
-        }
-
-        public static Object Instantiate(Object original)
-        {
-            return Cloner.Clone(original, null, false, null, null);
-        }
-
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-        {
-            return Cloner.Clone(original, null, false, position, rotation);
+            return (T)Cloner.Clone(original, position, rotation);
         }
 
         // Takes effect at the end of the current frame; outside a frame, at once.
@@ -108,7 +83,7 @@ namespace UnityEngine
         }
 
         // Scene objects of type T, those on inactive objects too when includeInactive is set.
-        public static T[] FindObjectsOfType<T>(bool includeInactive = false) where T : Object
+        public static T[] FindObjectsOfType<T>(bool includeInactive) where T : Object
         {
             return Engine.FindObjects(typeof(T), includeInactive).ConvertAll(o => (T)o).ToArray();
         }

@@ -8,8 +8,6 @@ namespace UnityEngine
         {
             var hit = new RaycastHit2D();
             hit.collider = Engine.ColliderAt(origin);
-            if (hit.collider != null)
-                hit.point = origin;
             return hit;
         }
     }

@@ -46,15 +46,10 @@ namespace UnityEngine
             return Values.Ints.TryGetValue(key, out value) ? value : defaultValue;
         }
 
-        public static string GetString(string key, string defaultValue = "")
+        public static string GetString(string key)
         {
             string value;
-            return Values.Strings.TryGetValue(key, out value) ? value : defaultValue;
-        }
-
-        public static bool HasKey(string key)
-        {
-            return Values.Ints.ContainsKey(key) || Values.Strings.ContainsKey(key);
+            return Values.Strings.TryGetValue(key, out value) ? value : "";
         }
 
         public static void SetInt(string key, int value)

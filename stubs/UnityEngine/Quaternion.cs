@@ -1,7 +1,6 @@
 // Stands in for the Unity engine: UnityEngine.Quaternion. Euler angles in degrees, applied z, then
 // x, then y, as in Unity; the game turns objects about z.
 using System;
-using System.Globalization;
 
 namespace UnityEngine
 {
@@ -85,11 +84,6 @@ namespace UnityEngine
         {
             Quaternion r = q * new Quaternion(v.x, v.y, v.z, 0) * Inverse(q);
             return new Vector3(r.x, r.y, r.z);
-        }
-
-        public override string ToString()
-        {
-            return string.Format(CultureInfo.InvariantCulture, "({0:F5}, {1:F5}, {2:F5}, {3:F5})", x, y, z, w);
         }
     }
 }

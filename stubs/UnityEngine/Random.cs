@@ -15,16 +15,5 @@ namespace UnityEngine
         {
             return max <= min ? min : generator.Next(min, max);
         }
-
-        // Both ends included.
-        public static float Range(float min, float max)
-        {
-            return min + (float)generator.NextDouble() * (max - min);
-        }
-
-        public static float value
-        {
-            get { return (float)generator.NextDouble(); }
-        }
     }
 }

@@ -1,24 +1,17 @@
 // Stands in for the Unity engine: UnityEngine.Renderer. Nothing is drawn; bounds is localBounds
 // turned by the object's z rotation, scaled and moved to its position (a world box), and isVisible
-// is active and enabled.
+// is whether the object is active.
 using System;
 
 namespace UnityEngine
 {
     public class Renderer : Component
     {
-        [SerializeField] private bool m_Enabled = true;
         [SerializeField] private Bounds m_LocalBounds = new Bounds(Vector3.zero, new Vector3(0.75f, 0.75f, 0));
-
-        public bool enabled
-        {
-            get { return m_Enabled; }
-            set { m_Enabled = value; }
-        }
 
         public bool isVisible
         {
-            get { return gameObject.activeInHierarchy && m_Enabled; }
+            get { return gameObject.activeInHierarchy; }
         }
 
         public Bounds localBounds

@@ -15,10 +15,5 @@ namespace UnityEngine
             asset.name = Path.GetFileName(path);
             return asset;
         }
-
-        public static T Load<T>(string path) where T : Object
-        {
-            return Load(path) as T;
-        }
     }
 }

@@ -1,19 +1,12 @@
-// Stands in for the Unity engine: UnityEngine.Sprite, a picture cut from a texture (nothing is drawn).
+// Stands in for the Unity engine: UnityEngine.Sprite, a picture cut from a texture (nothing is
+// drawn, so the texture is not kept).
 namespace UnityEngine
 {
     public class Sprite : Object
     {
-        public Texture2D texture { get; private set; }
-        public Rect rect { get; private set; }
-        public Vector2 pivot { get; private set; }
-
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
         {
-            var sprite = new Sprite();
-            sprite.texture = texture;
-            sprite.rect = rect;
-            sprite.pivot = pivot;
-            return sprite;
+            return new Sprite();
         }
     }
 }

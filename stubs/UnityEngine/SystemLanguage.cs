@@ -1,5 +1,5 @@
 // Stands in for the Unity engine: UnityEngine.SystemLanguage, the languages the game tells apart
-// (Russian, Ukrainian, Belarusian; English and the rest) and a few others to choose from.
+// (Russian, Ukrainian, Belarusian; English and the rest, such as German).
 namespace UnityEngine
 {
     public enum SystemLanguage
@@ -8,9 +8,6 @@ namespace UnityEngine
         Russian,
         Ukrainian,
         Belarusian,
-        German,
-        French,
-        Spanish,
-        Unknown
+        German
     }
 }

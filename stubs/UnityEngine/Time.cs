@@ -17,11 +17,6 @@ namespace UnityEngine
             get { return FrameTime; }
         }
 
-        public static float time
-        {
-            get { return (float)Now; }
-        }
-
         public static float realtimeSinceStartup
         {
             get { return (float)Now; }

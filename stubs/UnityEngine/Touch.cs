@@ -3,6 +3,5 @@ namespace UnityEngine
 {
     public struct Touch
     {
-        public Vector2 position { get; internal set; }
     }
 }

@@ -1,11 +1,10 @@
 // Stands in for the Unity engine: UnityEngine.Transform, place, turn and scale of an object and
 // its parent/children. World values are worked out from the local ones through the parents.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Vector3 localPositionCore;
         internal Quaternion localRotationCore = Quaternion.identity;
@@ -36,12 +35,6 @@ namespace UnityEngine
             set { localPositionCore = value; }
         }
 
-        public Quaternion localRotation
-        {
-            get { return localRotationCore; }
-            set { localRotationCore = value; }
-        }
-
         public Vector3 localScale
         {
             get { return localScaleCore; }
@@ -58,18 +51,6 @@ namespace UnityEngine
         {
             get { return ReferenceEquals(parentCore, null) ? localRotationCore : parentCore.rotation * localRotationCore; }
             set { localRotationCore = ReferenceEquals(parentCore, null) ? value : Quaternion.Inverse(parentCore.rotation) * value; }
-        }
-
-        public Vector3 eulerAngles
-        {
-            get { return rotation.eulerAngles; }
-            set { rotation = Quaternion.Euler(value); }
-        }
-
-        public Vector3 localEulerAngles
-        {
-            get { return localRotationCore.eulerAngles; }
-            set { localRotationCore = Quaternion.Euler(value); }
         }
 
         public Vector3 lossyScale
@@ -97,11 +78,6 @@ namespace UnityEngine
         public void Rotate(float xAngle, float yAngle, float zAngle)
         {
             localRotationCore = localRotationCore * Quaternion.Euler(xAngle, yAngle, zAngle);
-        }
-
-        public void Rotate(Vector3 eulers)
-        {
-            Rotate(eulers.x, eulers.y, eulers.z);
         }
 
         public Transform parent
@@ -148,11 +124,6 @@ namespace UnityEngine
         public Transform GetChild(int index)
         {
             return children[index];
-        }
-
-        public IEnumerator GetEnumerator()
-        {
-            return new List<Transform>(children).GetEnumerator();
         }
     }
 }

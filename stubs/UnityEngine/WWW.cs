@@ -18,7 +18,6 @@ namespace UnityEngine
 
         public WWW(string url)
         {
-            this.url = url;
             request = Task.Run(() => Fetch(url));
         }
 
@@ -42,13 +41,6 @@ namespace UnityEngine
         internal void WaitDone()
         {
             request.Wait();
-        }
-
-        public string url { get; private set; }
-
-        public bool isDone
-        {
-            get { return request.IsCompleted; }
         }
 
         public string error

@@ -23,10 +23,5 @@ namespace UnityEngine.Events
             }
             return copy;
         }
-
-        public void RemoveAllListeners()
-        {
-            listeners.Clear();
-        }
     }
 }
