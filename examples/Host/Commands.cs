@@ -148,7 +148,7 @@ namespace Host
 			var panels = Engine.SceneObjects.Where(o => o.activeInHierarchy && (o.GetComponent<Panel>() != null || o.CompareTag(Kit.PanelTag)));
 			log.WriteLine("panels: " + string.Join(", ", panels.Select(o => o.name)));
 			log.WriteLine("buttons: " + string.Join(", ", Active<Button>().Select(b => b.name)));
-			foreach (var ship in Active<Ship>().Where(s => Visible(s) && (!s.IsOnField || s.AbilityHandler._concreteAbility != null || s.Health.Dead)))
+			foreach (var ship in Active<Ship>().Where(s => !s.IsOnField || s.AbilityHandler._concreteAbility != null || s.Health.Dead))
 				log.WriteLine(ShipLine(ship));
 			foreach (var ability in Active<ActiveAbility>())
 				log.WriteLine("ability " + ability.name + " at " + Format(ability.transform.position));
@@ -190,17 +190,11 @@ namespace Host
 				.Select(m => Array.IndexOf(MarkOrder, m.Type)).DefaultIfEmpty(-1).Min();
 			if (rank >= 0)
 				return MarkChars[rank];
-			if (cell.HasShip && Visible(cell.Ship))
+			if (cell.HasShip && cell.Ship.gameObject.activeInHierarchy)
 				return 'S';
 			if (field.BeyondMap(cell.PositionP) || cell.Tile != null && cell.Tile.id != 0)
 				return '#';
 			return '.';
-		}
-
-		static bool Visible(Component c)
-		{
-			var r = c.GetComponent<Renderer>();
-			return r != null ? r.isVisible : c.gameObject.activeInHierarchy;
 		}
 
 		static string Format(Vector3 v)

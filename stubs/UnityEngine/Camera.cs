@@ -1,13 +1,11 @@
 // Stands in for the Unity engine: UnityEngine.Camera. One fixed view: the screen is 1280 x 720 px,
 // 20 px a world unit, screen (640, 360) is world (0, 0). Camera.main is the active camera tagged
-// MainCamera, or else a built-in one.
+// MainCamera (every scene the start builds has one).
 namespace UnityEngine
 {
     public class Camera : Behaviour
     {
         internal const float PixelsPerUnit = 20f;
-        private static Camera builtIn;
-
         public static Camera main
         {
             get
@@ -20,14 +18,7 @@ namespace UnityEngine
                     if (camera != null && camera.enabled)
                         return camera;
                 }
-                if (builtIn == null)
-                {
-                    var go = new GameObject("Main Camera");
-                    go.tag = "MainCamera";
-                    Engine.MakePrefab(go);
-                    builtIn = go.AddComponent<Camera>();
-                }
-                return builtIn;
+                return null;
             }
         }
 

@@ -2,11 +2,8 @@
 // whether a world point lies on them (for mouse clicks and Physics2D.Raycast).
 namespace UnityEngine
 {
-    public class Collider2D : Behaviour
+    public abstract class Collider2D : Behaviour
     {
-        public virtual bool OverlapPoint(Vector2 point)
-        {
-            return false;
-        }
+        public abstract bool OverlapPoint(Vector2 point);
     }
 }

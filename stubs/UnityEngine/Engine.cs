@@ -72,7 +72,7 @@ namespace UnityEngine
             {
                 string name = pendingScene;
                 pendingScene = null;
-                DropAll(true);
+                DropAll();
                 building = true;
                 try
                 {
@@ -96,13 +96,8 @@ namespace UnityEngine
             }
         }
 
-        private static void DropAll(bool callbacks)
+        private static void DropAll()
         {
-            if (callbacks)
-                foreach (GameObject go in objects.ToList())
-                    foreach (Component c in go.components.ToList())
-                        if (c is MonoBehaviour)
-                            LifeCycle.Unload((MonoBehaviour)c);
             foreach (GameObject go in objects.Concat(templates))
                 MarkDestroyed(go);
             objects.Clear();
@@ -153,7 +148,7 @@ namespace UnityEngine
                 foreach (GameObject g in tree)
                     foreach (Component c in g.components.ToList())
                         if (c is MonoBehaviour && !g.template)
-                            LifeCycle.Unload((MonoBehaviour)c);
+                            Coroutine.StopAll((MonoBehaviour)c);
                 go.transform.Reparent(null, false);
                 foreach (GameObject g in tree)
                 {
@@ -297,7 +292,7 @@ namespace UnityEngine
         // Drops every object and all pending state; registered scenes stay.
         public static void Reset()
         {
-            DropAll(false);
+            DropAll();
             pendingScene = null;
             pendingKeys.Clear();
             Input.keysDown.Clear();

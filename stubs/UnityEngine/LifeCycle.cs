@@ -94,10 +94,6 @@ namespace UnityEngine
                         mb.enableCalled = true;
                         Call(mb, "OnEnable");
                     }
-                    else if (!mb.enabled && mb.enableCalled)
-                    {
-                        mb.enableCalled = false;
-                    }
                 }
                 else
                 {
@@ -105,12 +101,6 @@ namespace UnityEngine
                     Coroutine.StopAll(mb);
                 }
             }
-        }
-
-        // Stops its coroutines, as Unity does for an object going away.
-        internal static void Unload(MonoBehaviour mb)
-        {
-            Coroutine.StopAll(mb);
         }
 
         private static bool Running(MonoBehaviour mb)

@@ -52,7 +52,7 @@ namespace UnityEngine
             }
         }
 
-        public byte[] bytes
+        private byte[] bytes
         {
             get
             {
