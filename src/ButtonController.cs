@@ -37,6 +37,7 @@ public class ButtonController : MonoBehaviour {
         foreach(var ad in ads)
         {
             ad.Appeared += sender => activeAds.Push(sender);
+            ad.Closed += sender => activeAds = new Stack<IAdvertisment>(activeAds.Where(a => a != sender).Reverse());
         }
     }
 

@@ -9,6 +9,7 @@ public class PrecacheManager : MonoBehaviour {
 	public GameObject quitGame, mainMenu;
 	public MainMenuPanel prevMethod;
 	public GameObject gamesPanel;
+	public ButtonController buttonController;
     public RateGamePlusLocalisation rate;
 
 	// Use this for initialization
@@ -20,21 +21,22 @@ public class PrecacheManager : MonoBehaviour {
 	}
 
 	void Start(){
+		buttonController.BackButtonPressed += ButtonController_BackButtonPressed;
 		if (campaignMode){
 			prevMethod.CampaginButton_Click();
 			campaignMode = false;
 		}
 	}
 	
-	// Update is called once per frames
-	void Update () {
-		if (Input.GetKeyDown(KeyCode.Escape) && mainMenu.activeSelf && !gamesPanel.activeSelf) {
+	// Called on the back key when no ad is open
+	void ButtonController_BackButtonPressed () {
+		if (mainMenu.activeSelf && !gamesPanel.activeSelf) {
 			exitBtn_Click();
 		}
-		else if (Input.GetKeyDown(KeyCode.Escape) && !mainMenu.activeSelf && !gamesPanel.activeSelf) {
+		else if (!mainMenu.activeSelf && !gamesPanel.activeSelf) {
 			prevMethod.SetPrevious();
 		}
-        else if (Input.GetKeyDown(KeyCode.Escape) && gamesPanel.activeSelf)
+        else if (gamesPanel.activeSelf)
         {
             gamesPanel.SetActive(false);
             rate.startScript();

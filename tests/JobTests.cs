@@ -245,12 +245,13 @@ namespace Tests
 			{
 				Crosspromo.Main.ServerURL = promo.Url;
 				Menu();
-				int back = 0;
-				All<ButtonController>().Single().BackButtonPressed += () => back++;
-				Assert.DoesNotContain("PushPanel", Run("wait 0.1", "key Escape", "wait 0.5", "show"));
-				Assert.Equal(0, back);
-				Run("key Escape");
-				Assert.Equal(1, back);
+				var shown = Run("wait 0.1", "key Escape", "wait 0.5", "show");
+				Assert.DoesNotContain("PushPanel", shown);
+				Assert.DoesNotContain("QuitDialog", shown);
+				Assert.Contains("QuitDialog", Run("key Escape", "show"));
+				Run("click QuitNoBtn");
+				Obj("PushPanel").SetActive(true);
+				Assert.Contains("QuitDialog", Run("click PushCloseBtn", "key Escape", "show"));
 			}
 			Assert.Contains("Ad show 16", Placement());
 			Assert.Contains("Ad hide 16", Run("click PauseBtn"));

@@ -88,7 +88,7 @@ namespace Host
 			precache.prevMethod = menu;
 			precache.rate = rate;
 			precache.gamesPanel = BuildCrosspromo(camera, rate);
-			Kit.Obj("ButtonController").AddComponent<ButtonController>();
+			precache.buttonController = Kit.Obj("ButtonController").AddComponent<ButtonController>();
 		}
 
 		/// <summary>

@@ -6,6 +6,7 @@ using UnityEngine.UI;
 namespace Crosspromo {
 	public class PushPanel : MonoBehaviour, IAdvertisment {
 		public event System.Action<IAdvertisment> Appeared;
+		public event System.Action<IAdvertisment> Closed;
 		public GameObject AppIcon;
 		public GameObject AppName;
 		public GameObject AppPromoText;
@@ -67,12 +68,19 @@ namespace Crosspromo {
 			Reports.ReportPushMessageTransition(PushCampaignId);
 			gameObject.SetActive(false);
             rate.startScript();
+			OnClosed();
 		}
 
 		public void CloseWindow () {
+			OnClosed();
 			StartCoroutine(GoHomeAndDie());
             rate.startScript();
         }
+
+		void OnClosed () {
+			if (Closed != null)
+				Closed(this);
+		}
 
 		IEnumerator GoHomeAndDie (){
 			if (Main.SyladexCoin == null) {
