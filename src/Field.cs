@@ -114,7 +114,8 @@ public class Field : MonoBehaviour
     }
 
     /// <summary>
-    /// The head cell is the one under the ship's position; on success the ship snaps to its centre.
+    /// The head cell is the one under the ship's position; on success the ship stops any slide
+    /// and snaps to its centre.
     /// </summary>
     public bool TrySet(Ship ship)
     {
@@ -122,6 +123,7 @@ public class Field : MonoBehaviour
         if (!CanSet(ship, head))
             return false;
 
+        ship.StopAllCoroutines();
         ship.PositionV(PointToVector(head));
         ship.IsOnField = true;
         for (int n = 0; n < ship.BodyLength; n++)

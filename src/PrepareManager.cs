@@ -108,7 +108,6 @@ public class PrepareManager
 	private void PreparingPanel_RemoveShipsClick()
 	{
 		RemoveShips();
-		MonoBehelper.Visible(_playButton, false);
 	}
 
 	private void PreparingPanel_RotateClick()
@@ -225,7 +224,7 @@ public class PrepareManager
 
     private void HideButtons()
     {
-		MonoBehelper.ToggleVisibility(_prepearePanel);
+		PanelHolder.Set(Panels.None);
     }
 
     public void showButtons()

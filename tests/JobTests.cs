@@ -103,9 +103,11 @@ namespace Tests
 			Assert.Equal("..........", Row(shown, 0, 3));
 			Assert.Equal(4, shown.Split('\n').Count(l => l.StartsWith("ship Ship1(Clone) length 1 horizontal at (3.91, -0.02)")));
 			Assert.Equal(20, Grid(Run("click AutoBtn", "show"), 0).Count(c => c == 'S'));
+			Assert.Equal(0, Grid(Run("wait 0.6", "click RemoveShipsBtn", "show"), 0).Count(c => c == 'S'));
+			Run("click AutoBtn", "wait 0.5");
+			Assert.All(field.Ships, s => Assert.Contains(Cells(field), c => c.Ship == s && field.PointToVector(c.PositionP) == s.transform.position));
+			Assert.Contains("TurnTxt: Your turn", Run("click PlayBtn", "show"));
 			NoExceptions();
-			Assert.Equal(0, Grid(Run("click RemoveShipsBtn", "show"), 0).Count(c => c == 'S'));
-			Assert.Contains("TurnTxt: Your turn", Run("wait 0.6", "click AutoBtn", "click PlayBtn", "show"));
 		}
 
 		[Fact]
@@ -172,6 +174,7 @@ namespace Tests
 			var enemy = Fields[1];
 			shown = Run("click ContinueBtn", "wait 1.1", Tap(enemy, Cells(enemy).First(c => !c.HasShip).PositionP), "show");
 			Assert.DoesNotContain("panels: Pause", shown);
+			Assert.DoesNotContain("Prepare", shown);
 			Assert.Contains("o", Grid(shown, 1));
 			Assert.Contains("TurnTxt: Place your ships", Run("click PauseBtn", "click RestartBtn", "wait 1", "show"));
 			Assert.Contains("panels: MainMenu", Run("click PauseBtn", "click ExitToMenuBtn", "wait 1", "show"));
