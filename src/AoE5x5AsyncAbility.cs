@@ -135,7 +135,7 @@ public class AoE5x5AsyncAbility : ActiveAbility, IChargable
         var dangerZone = cardinalPoint.Add(4, -4);
         var maxShift = Random.Range(0, 5);
         DangerZone = Point.PointsBetween(shift(cardinalPoint, maxShift), shift(dangerZone, maxShift))
-            .Where(p => !field.BeyondMap(p)).ToList();
+            .Where(p => !field.BeyondMap(p) && field.PointToCell(p).SupportsShot).ToList();
         foreach (var p in DangerZone)
             Level.Marker.SetMark(MarkType.Warning, field.PointToVector(p), true);
     }

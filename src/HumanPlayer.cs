@@ -55,9 +55,9 @@ public class HumanPlayer : Player
         }
 
         InGameLocalisation.ChangeTxtSkill((handler.Ability).ToString());
-        HandleEnemy(false);
         AbilityConfig config = new AbilityConfig(sender as Ship, SelfField, EnemyField);
         _abManager.Set(handler.Ability as ActiveAbility, config);
+        HandleEnemy(false);
     }
 
     private void EnemyField_MouseDown(object sender, SeaEventArgs e)

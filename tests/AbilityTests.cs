@@ -136,8 +136,12 @@ namespace Tests
 			Assert.Equal("xxxxx.....", Line(enemy, 5));
 			Assert.Equal(0, Warnings());
 			bot = Armed("Easy", "AoE5x5", "AdvancedShip4", 2, 2, Ship.Orientation.Horizontal);
+			foreach (var cell in Cells(self).Where(c => !c.HasShip))
+				self.Shot(cell.PositionP);
+			int misses = All<Mark>().Count(m => m.Type == MarkType.Miss);
 			bot.MakeAbilityShot();
-			Assert.True(Warnings() > 0);
+			Assert.Equal(4, Warnings());
+			Assert.Equal(misses, All<Mark>().Count(m => m.Type == MarkType.Miss));
 			self.Shot(c => false, Point.PointsBetween(new Point(2, 2), new Point(5, 2)));
 			Assert.Equal(0, Warnings());
 			bot.MakeShot();

@@ -136,7 +136,11 @@ namespace Tests
 			Run("click HelpNextBtn", "wait 1.1");
 			var enemy = Fields[1];
 			var ship = Fields[0].Ships.First(s => s.AbilityHandler._concreteAbility is TorpedoAbility);
-			var shown = Run("tap " + At(ship.transform.position), "show");
+			var sonar = Fields[0].Ships.First(s => s.AbilityHandler._concreteAbility is SonarAbility);
+			var shown = Run("tap " + At(sonar.transform.position), "tap " + At(ship.transform.position), Tap(enemy, new Point(5, 5)), "wait 0.5", "show");
+			Assert.Contains("SkillTxt: No skill selected", shown);
+			Assert.DoesNotMatch("[oX]", Grid(shown, 1));
+			shown = Run("tap " + At(ship.transform.position), "show");
 			Assert.Contains("SkillTxt: Torpedo", shown);
 			var ability = All<TorpedoAbility>().Single();
 			var row = enemy.VectorToPoint(ability.transform.position).Y;
