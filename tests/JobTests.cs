@@ -194,7 +194,7 @@ namespace Tests
 			Assert.Equal("..........", Row(shown, 0, 5));
 			var field = Fields[0];
 			shown = Run("click Tile(Clone) 2", "press " + At(field.PointToVector(new Point(0, 5))), "drag " + At(field.PointToVector(new Point(1, 5))),
-				"drag " + At(field.PointToVector(new Point(2, 5))), "release " + At(field.PointToVector(new Point(2, 5))), "show");
+				"drag " + At(field.PointToVector(new Point(2, 5))), "release " + At(field.PointToVector(new Point(2, 5))), "click Tile(Clone)", "show");
 			Assert.Equal("###.......", Row(shown, 0, 5));
 			Run("type MapNameInput painted", "click SaveMapBtn");
 			var config = new JSONHelper<FieldConfig>().ParseFrom("Fields/painted");

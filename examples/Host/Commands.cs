@@ -182,7 +182,7 @@ namespace Host
 			}
 		}
 
-		/// <summary>'.' sea, '#' no cell (or an island tile, as the map editor paints), 'S' a visible ship, or its mark.</summary>
+		/// <summary>'.' sea, '#' no cell (or a cell showing another sprite than sea, as the map editor paints), 'S' a visible ship, or its mark.</summary>
 		static char CellChar(Field field, Cell cell, List<Mark> marks)
 		{
 			var at = field.PointToVector(cell.PositionP);
@@ -192,7 +192,8 @@ namespace Host
 				return MarkChars[rank];
 			if (cell.HasShip && cell.Ship.gameObject.activeInHierarchy)
 				return 'S';
-			if (field.BeyondMap(cell.PositionP) || cell.Tile != null && cell.Tile.id != 0)
+			var sprite = cell.GetComponent<SpriteRenderer>().sprite;
+			if (field.BeyondMap(cell.PositionP) || sprite != null && sprite.name != "Sea")
 				return '#';
 			return '.';
 		}
