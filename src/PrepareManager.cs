@@ -15,7 +15,6 @@ public class PrepareManager
 	private PreparingPanel _prepearePanel;
 	private Field _field;
     private bool _advancedMode;
-    private Button _playButton;
 
     public static float timeForWhile;
 

@@ -59,8 +59,7 @@ namespace Crosspromo {
 		}
 
 		public void Close () {
-			if (gameObject.activeSelf)
-				CloseWindow();
+			CloseWindow();
 		}
 
 		public void OpenLink () {
