@@ -116,7 +116,8 @@ namespace Tests
 			Battle();
 			var enemy = Fields[1];
 			var hit = Cells(enemy).First(c => c.HasShip && c.Ship.BodyLength == 1);
-			var shown = Run(Tap(enemy, hit.PositionP), "wait 0.5", "show");
+			Assert.DoesNotContain("Cannon fired", Run(Tap(enemy, hit.PositionP)));
+			var shown = Run("wait 0.5", "show");
 			Assert.Equal('X', Row(shown, 1, hit.PositionP.Y)[hit.PositionP.X]);
 			Assert.Contains("Cannon fired", shown);
 			Assert.Matches("ship Ship1\\(Clone\\) length 1 .* sunk", shown);

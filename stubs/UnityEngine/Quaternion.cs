@@ -39,6 +39,19 @@ namespace UnityEngine
             return Euler(euler.x, euler.y, euler.z);
         }
 
+        /// <summary>
+        /// Blends a into b by t (clamped to 0..1) the short way round, normalised.
+        /// </summary>
+        public static Quaternion Lerp(Quaternion a, Quaternion b, float t)
+        {
+            t = Mathf.Clamp(t, 0, 1);
+            float sign = a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w < 0 ? -1 : 1;
+            var q = new Quaternion(a.x + (sign * b.x - a.x) * t, a.y + (sign * b.y - a.y) * t,
+                a.z + (sign * b.z - a.z) * t, a.w + (sign * b.w - a.w) * t);
+            float n = (float)Math.Sqrt(q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w);
+            return new Quaternion(q.x / n, q.y / n, q.z / n, q.w / n);
+        }
+
         public static Quaternion Inverse(Quaternion q)
         {
             return new Quaternion(-q.x, -q.y, -q.z, q.w);
