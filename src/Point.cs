@@ -28,7 +28,7 @@ public class Point
 
     public override int GetHashCode()
     {
-        return base.GetHashCode();
+        return X * 31 + Y;
     }
 
     public static Point RandomInArea(Point p1, Point p2)

@@ -102,9 +102,10 @@ namespace Tests
 		}
 
 		[Fact]
-		public void PointParseReadsXYAndRejectsOtherForms()
+		public void PointParseReadsXYAndRejectsOtherFormsAndEqualPointsHashAlike()
 		{
 			Assert.Equal(new Point(3, -4), Point.Parse("(3,-4)"));
+			Assert.Single(new[] { Point.Parse("(3,-4)"), new Point(3, -4) }.Distinct());
 			Assert.Equal("Argument must be like (X,Y)", Assert.Throws<FormatException>(() => Point.Parse("3,4")).Message);
 			Assert.Equal("Argument must be like (X,Y)", Assert.Throws<FormatException>(() => Point.Parse("(3 4)")).Message);
 			Assert.Equal("X and Y must be integers", Assert.Throws<FormatException>(() => Point.Parse("(a,4)")).Message);
