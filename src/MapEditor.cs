@@ -115,7 +115,7 @@ public class MapEditor : MonoBehaviour
 
     void MouseDown()
     {
-        if (Input.touches.Length != 1)
+        if (Input.touches.Length > 1)
         {
             return;
         }

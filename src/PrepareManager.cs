@@ -196,7 +196,7 @@ public class PrepareManager
     private void FillShipsToMaxDeckCount()
     {
         int deckCount = _ships.Sum(s => s.BodyLength);
-        while (MissionFactory.Current.Limit > deckCount)
+        while (_ships.Any(s => s.BodyLength + deckCount <= MissionFactory.Current.Limit))
         {
             var randomShip = ListHelper.Random(_ships);
             Debug.Log("still random");
