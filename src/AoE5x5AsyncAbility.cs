@@ -85,6 +85,7 @@ public class AoE5x5AsyncAbility : ActiveAbility, IChargable
 
             BeforeUsing = () =>
             {
+                _config.Handler.Dead -= Handler_Dead;
                 Level.Marker.Erase(m => m.Type.Equals(MarkType.Warning));
             };
 

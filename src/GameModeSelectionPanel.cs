@@ -24,6 +24,7 @@ public class GameModeSelectionPanel : Panel
 	/// </summary>
 	private int _lastClickedInd;
 	private int _lastTextClicked;
+	private Material _grayMaterial;
 
 	public GameObject Loading;
 
@@ -35,7 +36,9 @@ public class GameModeSelectionPanel : Panel
 
 	public void DifficultyButton_Click(Image sender)
 	{
-		Material mat = new Material(blackNWhite);
+		if (_grayMaterial == null)
+			_grayMaterial = new Material(blackNWhite);
+		Material mat = _grayMaterial;
 		Text txt = sender.gameObject.transform.GetComponentInChildren<Text>();
 		this.buttonBackground.ForEach(btn => btn.material = mat);
 		this.buttonText.ForEach(tixt => tixt.material = mat);

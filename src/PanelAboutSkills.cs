@@ -57,14 +57,14 @@ public class PanelAboutSkills : MonoBehaviour
         clocks.SetActive(false);
     }
 
-    void FixedUpdate()
+    void Update()
     {
         if (Input.GetKeyDown(KeyCode.Escape) && abSkills.activeSelf)
         {
             nextBtnClick();
         }
 
-        // While the help is open, the pause button is forced off every physics step.
+        // While the help is open, the pause button is forced off every frame.
         if (abSkills.activeSelf)
         {
             pauseBtn.SetActive(false);

@@ -47,8 +47,8 @@ public class SubmarineAbility : ActiveAbility
     /// </summary>
     List<Point> SearchPointsForPlacing()
     {
-        // Start columns run from 0 to Width-submarineWidth-1, so on a 10-wide field j takes 0..5.
-        int canPlaceInRowCount = _config.EnemyField.Width - submarineWidth;
+        // Start columns run from 0 to Width-submarineWidth, so on a 10-wide field j takes 0..6.
+        int canPlaceInRowCount = _config.EnemyField.Width - submarineWidth + 1;
         int fieldHeight = _config.EnemyField.Height;
 
         Cell[,] cells = _config.EnemyField.Grid;
