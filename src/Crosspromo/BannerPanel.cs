@@ -20,11 +20,13 @@ namespace Crosspromo {
 			WWW IconFile = new WWW(ImageURL);
 			yield return IconFile;
 			if (IconFile.error == null) {
+				Texture2D IconTexture = IconFile.texture;
 				Sprite Icon = new Sprite ();
-				Icon = Sprite.Create (IconFile.texture, new Rect (0, 0, IconFile.texture.width, IconFile.texture.height), Vector2.zero);
+				Icon = Sprite.Create (IconTexture, new Rect (0, 0, IconTexture.width, IconTexture.height), Vector2.zero);
 				GetComponent<Image> ().color = new Color32 (255, 255, 255, 255);
 				GetComponent<Image> ().sprite = Icon;
 			}
+			IconFile.Dispose();
 		}
 
 		public void OpenLink(){

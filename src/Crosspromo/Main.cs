@@ -231,7 +231,7 @@ namespace Crosspromo
                     result.Add(Campaign);
                 }
             }
-            catch(XmlException exc)
+            catch(System.Exception exc)
             { 
                 Debug.Log(exc); 
             }
@@ -255,7 +255,7 @@ namespace Crosspromo
                     result.Add(Link);
                 }
             }
-            catch(XmlException exc)
+            catch(System.Exception exc)
             { 
                 Debug.Log(exc); 
             }
@@ -275,7 +275,7 @@ namespace Crosspromo
                     result = Row;
                 }
             }
-            catch(XmlException exc)
+            catch(System.Exception exc)
             { 
                 Debug.Log(exc); 
             }

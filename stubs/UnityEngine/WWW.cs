@@ -9,7 +9,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-    public class WWW
+    public class WWW : IDisposable
     {
         private static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
         private readonly Task request;
@@ -41,6 +41,15 @@ namespace UnityEngine
         internal void WaitDone()
         {
             request.Wait();
+        }
+
+        /// <summary>
+        /// Lets go of the downloaded bytes once the request is over.
+        /// </summary>
+        public void Dispose()
+        {
+            WaitDone();
+            body = new byte[0];
         }
 
         public string error
