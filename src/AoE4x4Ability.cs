@@ -63,7 +63,7 @@ public class AoE4x4Ability : ActiveAbility
     {
         var firstPointOfArea = new Point(2, 2);
         MonoBehelper.PositionV(this, _config.EnemyField.PointToVector(firstPointOfArea));
-		InGameLocalisation.ololo.text = Localisation.GetString ("4x4");
+		InGameLocalisation.SkillText.text = Localisation.GetString ("4x4");
         ActiveAbility.currAbility = gameObject.name;
     }
     public override void Disable()

@@ -59,7 +59,7 @@ public class AoE5x5AsyncAbility : ActiveAbility, IChargable
         MonoBehelper.PositionV(this, _config.EnemyField.PointToVector(firstPointOfArea));
         _cooldown = 1;
         _config.Handler.Dead += new System.Action<Ship>(Handler_Dead);
-		InGameLocalisation.ololo.text = Localisation.GetString ("5x5");
+		InGameLocalisation.SkillText.text = Localisation.GetString ("5x5");
         ActiveAbility.currAbility = gameObject.name;
     }
 

@@ -3,8 +3,8 @@ using UnityEngine.UI;
 
 public class InGameLocalisation : MonoBehaviour
 {
-	public static Text ololo;
-	public static Image lala;
+	public static Text SkillText;
+	public static Image SkillBackground;
 	public static Text ShipsNdTurn;
 	public Text Auto;
 	public Text Play;
@@ -16,8 +16,8 @@ public class InGameLocalisation : MonoBehaviour
 	public static bool textSkill = false;
 	void Start()
 	{
-		ololo = GameObject.FindGameObjectWithTag("SkillTxt").GetComponent<Text>();
-		lala = GameObject.FindGameObjectWithTag("Oblozhka").GetComponent<Image>();
+		SkillText = GameObject.FindGameObjectWithTag("SkillTxt").GetComponent<Text>();
+		SkillBackground = GameObject.FindGameObjectWithTag("Oblozhka").GetComponent<Image>();
 		ShipsNdTurn = GameObject.FindGameObjectWithTag("SNT").GetComponent<Text>();
 		Auto.text = Localisation.GetString("Auto");
 		Play.text = Localisation.GetString("Play");
@@ -33,32 +33,32 @@ public class InGameLocalisation : MonoBehaviour
 		switch (txt) 
 		{
 		case "AoE5x5AsyncAbility":
-			InGameLocalisation.ololo.text = Localisation.GetString("5x5");
-			InGameLocalisation.lala.color = new Color(1f,1f,1f,1f);
+			InGameLocalisation.SkillText.text = Localisation.GetString("5x5");
+			InGameLocalisation.SkillBackground.color = new Color(1f,1f,1f,1f);
 			break;
 		case "AoE4x4Ability":
-			InGameLocalisation.ololo.text = Localisation.GetString("4x4");
-			InGameLocalisation.lala.color = new Color(1f,1f,1f,1f);
+			InGameLocalisation.SkillText.text = Localisation.GetString("4x4");
+			InGameLocalisation.SkillBackground.color = new Color(1f,1f,1f,1f);
 			break;
 		case "TorpedoAbility":
-			InGameLocalisation.ololo.text = Localisation.GetString("Torpedo");
-			InGameLocalisation.lala.color = new Color(1f,1f,1f,1f);
+			InGameLocalisation.SkillText.text = Localisation.GetString("Torpedo");
+			InGameLocalisation.SkillBackground.color = new Color(1f,1f,1f,1f);
 			break;
 		case "SonarAbility":
-			InGameLocalisation.ololo.text = Localisation.GetString("Sonar");
-			InGameLocalisation.lala.color = new Color(1f,1f,1f,1f);
+			InGameLocalisation.SkillText.text = Localisation.GetString("Sonar");
+			InGameLocalisation.SkillBackground.color = new Color(1f,1f,1f,1f);
 			break;
 		case "MinesAbility":
-			InGameLocalisation.ololo.text = Localisation.GetString("Mines");
-			InGameLocalisation.lala.color = new Color(1f,1f,1f,1f);
+			InGameLocalisation.SkillText.text = Localisation.GetString("Mines");
+			InGameLocalisation.SkillBackground.color = new Color(1f,1f,1f,1f);
 			break;
 		case "NoneSkill":
-			InGameLocalisation.ololo.text = Localisation.GetString("NoneSkill");
-			InGameLocalisation.lala.color = new Color(1f,1f,1f,1f);
+			InGameLocalisation.SkillText.text = Localisation.GetString("NoneSkill");
+			InGameLocalisation.SkillBackground.color = new Color(1f,1f,1f,1f);
 			break;
 		case "prost":
-			InGameLocalisation.ololo.text = " ";
-			InGameLocalisation.lala.color = new Color(1f,1f,1f,0f);
+			InGameLocalisation.SkillText.text = " ";
+			InGameLocalisation.SkillBackground.color = new Color(1f,1f,1f,0f);
 			break;
 		}
 	}

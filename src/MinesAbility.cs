@@ -57,7 +57,7 @@ public class MinesAbility : ActiveAbility
         var bounds = _config.Handler.Bounds.Select(p => _config.SelfField.PointToVector(p));
         MonoBehelper.PositionV(this, (bounds.First() + bounds.Last()) / 2);
         _minesLeft = MinesCount;
-		InGameLocalisation.ololo.text = Localisation.GetString ("Mines");
+		InGameLocalisation.SkillText.text = Localisation.GetString ("Mines");
         ActiveAbility.currAbility = gameObject.name;
     }
 

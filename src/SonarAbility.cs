@@ -42,7 +42,7 @@ public class SonarAbility : ActiveAbility
     {
         var botLeft = new Point(2, 2);
         this.PositionV(_config.EnemyField.PointToVector(botLeft));
-        InGameLocalisation.ololo.text = Localisation.GetString("Sonar");
+        InGameLocalisation.SkillText.text = Localisation.GetString("Sonar");
         ActiveAbility.currAbility = gameObject.name;
     }
 

@@ -113,7 +113,7 @@ public class TorpedoAbility : ActiveAbility
         // bounds.
         var botLeft = new Point(-1, lowerY);
         this.PositionV(_config.EnemyField.PointToVector(botLeft));
-        InGameLocalisation.ololo.text = Localisation.GetString("Torpedo");
+        InGameLocalisation.SkillText.text = Localisation.GetString("Torpedo");
         ActiveAbility.currAbility = gameObject.name;
     }
 
