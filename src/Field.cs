@@ -47,7 +47,7 @@ public class Field : MonoBehaviour
         var field = Instantiate(Level.FieldPrefab);
         field.Grid = GetGrid(field, config);
 
-        for (int y = 0; y < config.Heidht; y++)
+        for (int y = 0; y < config.Height; y++)
             for (int x = 0; x < config.Width; x++)
                 field.Grid[y, x].Tile = Level.TilesData.GetById(config.Tiles[y, x]);
 
@@ -56,9 +56,9 @@ public class Field : MonoBehaviour
 
     public static Cell[,] GetGrid(Field field, FieldConfig config)
     {
-        var grid = new Cell[config.Heidht, config.Width];
+        var grid = new Cell[config.Height, config.Width];
 
-        for (int y = 0; y < config.Heidht; y++)
+        for (int y = 0; y < config.Height; y++)
         {
             for (int x = 0; x < config.Width; x++)
             {

@@ -1,5 +1,5 @@
 /// <summary>
-/// Grid and Tiles of one field; Width is Grid's second dimension and Heidht its first.
+/// Grid and Tiles of one field; Width is Grid's second dimension and Height its first.
 /// </summary>
 public struct FieldConfig
 {
@@ -14,7 +14,7 @@ public struct FieldConfig
         }
     }
 
-    public int Heidht
+    public int Height
     {
         get
         {

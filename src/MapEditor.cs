@@ -75,7 +75,7 @@ public class MapEditor : MonoBehaviour
         fieldHolder.Grid = Field.GetGrid(fieldHolder, config);
         fieldHolder.transform.position = new Vector3(-7.28f, 4.13f, 0);
 
-        for (int y = 0; y < config.Heidht; y++)
+        for (int y = 0; y < config.Height; y++)
         {
             for (int x = 0; x < config.Width; x++)
             {
