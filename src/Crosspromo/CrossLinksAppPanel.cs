@@ -45,7 +45,7 @@ namespace Crosspromo {
 		}
 
 		public void OpenLink(){
-			Reports.ReportCrossLnikTransition (BundleName);
+			Reports.ReportCrossLinkTransition (BundleName);
 			Application.OpenURL(ButtonURL);
 		}
 	}

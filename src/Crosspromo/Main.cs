@@ -63,7 +63,7 @@ namespace Crosspromo
             WWW PushMessageTransitionReportLoad = new WWW(ReportURL);
         }
 
-        public static void ReportCrossLnikTransition(string TargetBundleName)
+        public static void ReportCrossLinkTransition(string TargetBundleName)
         {
             string ReportURL =
                 Main.ServerURL
