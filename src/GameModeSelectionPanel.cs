@@ -41,7 +41,7 @@ public class GameModeSelectionPanel : Panel
 		Material mat = _grayMaterial;
 		Text txt = sender.gameObject.transform.GetComponentInChildren<Text>();
 		this.buttonBackground.ForEach(btn => btn.material = mat);
-		this.buttonText.ForEach(tixt => tixt.material = mat);
+		this.buttonText.ForEach(text => text.material = mat);
 		sender.material = null;
 		txt.material = null;
 		// The sender must be in buttonBackground; otherwise IndexOf gives -1 and the array lookup

@@ -39,10 +39,10 @@ public class HumanPlayer : Player
 
     public void HandleEnemy(bool handle)
     {
-        EnemyField.MouseUp -= EnemyField_MouseDown;
+        EnemyField.MouseUp -= EnemyField_MouseUp;
 
         if (handle)
-            EnemyField.MouseUp += EnemyField_MouseDown;
+            EnemyField.MouseUp += EnemyField_MouseUp;
     }
 
     private void Ship_MouseDown(object sender)
@@ -60,7 +60,7 @@ public class HumanPlayer : Player
         HandleEnemy(false);
     }
 
-    private void EnemyField_MouseDown(object sender, SeaEventArgs e)
+    private void EnemyField_MouseUp(object sender, SeaEventArgs e)
     {
         FieldAimEventArgs eAim = ((object)e) as FieldAimEventArgs;
 

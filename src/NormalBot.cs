@@ -39,8 +39,8 @@ public class NormalBot : Bot
 
     private Point LinearShot()
     {
-        List<Point> currentShips = _hitman.Current;
-        Ship ship = EnemyField.PointToCell(currentShips.First()).Ship;
+        List<Point> currentHits = _hitman.Current;
+        Ship ship = EnemyField.PointToCell(currentHits.First()).Ship;
         var funcs = new Dictionary<Ship.Orientation, Func<List<Point>, List<Point>>>
         {
             {Ship.Orientation.Vertical,delegate(List<Point> bounds)
@@ -78,8 +78,8 @@ public class NormalBot : Bot
 
     private Point NearShot()
     {
-        List<Point> currentShips = _hitman.Current;
-        Point lastHit = currentShips.First();
+        List<Point> currentHits = _hitman.Current;
+        Point lastHit = currentHits.First();
         List<Point> adjacent = new List<Point>
         {
                         lastHit.Add(1,0),

@@ -172,9 +172,9 @@ public class SubmarineAbility : ActiveAbility
     {
         // Fires only when no child sprite is rendered; any rendered child sends the ability to
         // Disable.
-        bool hasInvalidPlace = Children.All(c => !c.isVisible);
+        bool validPlace = Children.All(c => !c.isVisible);
 
-        if (hasInvalidPlace)
+        if (validPlace)
         {
             OnUsed(new AbilityUsedEventArgs(
                 _config.EnemyField,

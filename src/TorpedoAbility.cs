@@ -124,10 +124,8 @@ public class TorpedoAbility : ActiveAbility
 
     void OnMouseDrag()
     {
-        int width = 0;
-        int height = 9;
         // The launcher is held at X=-1 and can only move vertically, between rows 0 and 9.
-        FollowMouse(new Point(-1, width), new Point(-1, height), false);
+        FollowMouse(new Point(-1, 0), new Point(-1, 9), false);
     }
 
     private void OnMouseUp()
@@ -149,12 +147,12 @@ public class TorpedoAbility : ActiveAbility
         this.Results = new List<Point>();
         // The row comes from the first point of Area. Every column from 0 to Width-1 is added
         // without checking SupportsShot, unlike the computer's lines.
-        int constant = Area.First().Y;
+        int row = Area.First().Y;
         int count = _config.EnemyField.Width;
 
         for (int i = 0; i < count; i++)
         {
-            Results.Add(new Point(i, constant));
+            Results.Add(new Point(i, row));
         }
 
         return true;
