@@ -9,6 +9,6 @@ public class AbilityFactory : MonoBehaviour
     {
         abilityName = abilityName.ToLower();
         var ab = AbilityPrefabs.FirstOrDefault(a => a.name.ToLower().Contains(abilityName));
-        return ab == null ? ab : (Ability)Instantiate(ab);
+        return ab == null ? ab : Instantiate(ab);
     }
 }

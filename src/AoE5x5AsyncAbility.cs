@@ -15,7 +15,7 @@ public class AoE5x5AsyncAbility : ActiveAbility, IChargable
         var botRight = topLeft.Add(4, 4);
 
         _results = Point.PointsBetween(topLeft, botRight).ToList();
-        _config.Handler.Dead += new System.Action<Ship>(Handler_Dead);
+        _config.Handler.Dead += Handler_Dead;
         OnUsed(null);
     }
 
@@ -43,7 +43,7 @@ public class AoE5x5AsyncAbility : ActiveAbility, IChargable
             }
         }
         _results = maxArea.ToList();
-        _config.Handler.Dead += new System.Action<Ship>(Handler_Dead);
+        _config.Handler.Dead += Handler_Dead;
         OnUsed(null);
     }
 
@@ -58,7 +58,7 @@ public class AoE5x5AsyncAbility : ActiveAbility, IChargable
         var firstPointOfArea = new Point(2, 2);
         MonoBehelper.PositionV(this, _config.EnemyField.PointToVector(firstPointOfArea));
         _cooldown = 1;
-        _config.Handler.Dead += new System.Action<Ship>(Handler_Dead);
+        _config.Handler.Dead += Handler_Dead;
 		InGameLocalisation.SkillText.text = Localisation.GetString ("5x5");
         ActiveAbility.currAbility = gameObject.name;
     }

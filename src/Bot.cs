@@ -123,7 +123,7 @@ public abstract class Bot : Player
     {
         List<Ship> abilitys = SelfField.Ships
             .Where(s => s.Health.Alive && s.AbilityHandler.Ability != null)
-            .ToList<Ship>();
+            .ToList();
 
         if (abilitys.Count > 0)
         {

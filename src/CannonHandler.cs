@@ -48,7 +48,7 @@ public class CannonHandler : MonoBehaviour
 
 		foreach(var set in Cannons)
 		{	
-			var cannon = Instantiate(set.CannonPrefab, Vector3.zero, Quaternion.identity) as Cannon;
+			var cannon = Instantiate(set.CannonPrefab, Vector3.zero, Quaternion.identity);
 			cannon.transform.SetParent(set.CannonPlaceholder.transform, false);
 			cannonInstances.Add(cannon);
 		}		

@@ -93,7 +93,7 @@ public class HitAssistant
         {
             // Returns the hits of whichever wounded ship the dictionary yields first. First throws
             // when no ship is tracked, which Count checks before calling it.
-            return _hits.First<KeyValuePair<Ship, List<Point>>>().Value;
+            return _hits.First().Value;
         }
     }
 

@@ -54,7 +54,7 @@ public class HumanPlayer : Player
             return;
         }
 
-        InGameLocalisation.ChangeTxtSkill((handler.Ability).ToString());
+        InGameLocalisation.ChangeTxtSkill(handler.Ability.ToString());
         AbilityConfig config = new AbilityConfig(sender as Ship, SelfField, EnemyField);
         _abManager.Set(handler.Ability as ActiveAbility, config);
         HandleEnemy(false);
@@ -62,7 +62,7 @@ public class HumanPlayer : Player
 
     private void EnemyField_MouseUp(object sender, SeaEventArgs e)
     {
-        FieldAimEventArgs eAim = ((object)e) as FieldAimEventArgs;
+        FieldAimEventArgs eAim = e as FieldAimEventArgs;
 
         if (eAim.ShotableTarget)
         {

@@ -91,7 +91,7 @@ public class MapEditor : MonoBehaviour
     {
         foreach (var tile in tilesData.tiles)
         {
-            RectTransform iTile = Instantiate(tilePrefab) as RectTransform;
+            RectTransform iTile = Instantiate(tilePrefab);
             iTile.GetComponent<MapTile>().Initialize(tile.id, tile.sprite);
             // iTile is declared inside the loop, so each listener captures its own button's
             // MapTile.

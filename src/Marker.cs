@@ -31,7 +31,7 @@ public class Marker: MonoBehaviour
         Func<Vector3, Vector3, bool> samePos = (v1, v2) => v1.x.Equals(v2.x) && v1.y.Equals(v2.y);
         Erase(m => samePos(m.PositionV(), v) && !(m.Mine || m.Wound));
         var prefab = markTypes.Single(m => m.Type.Equals(mt));
-        var mark = Instantiate(prefab, v, Quaternion.identity) as Mark;
+        var mark = Instantiate(prefab, v, Quaternion.identity);
         mark.Visible(isVisible);
         
         marks.Add(mark);

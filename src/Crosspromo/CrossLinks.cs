@@ -31,7 +31,7 @@ namespace Crosspromo {
 			LoadingAnimation.SetActive (false);
 			CurrentCrossLinks = XMLParser.ParseCrossLinksXML (ResultXML);
 			foreach (CrossLink link in CurrentCrossLinks) {
-				GameObject AddedApp = Instantiate(AppPanel) as GameObject;
+				GameObject AddedApp = Instantiate(AppPanel);
 				AddedApp.transform.SetParent (AppsContainer.transform, false);
 				AddedApp.GetComponent<CrossLinksAppPanel> ().SetAppName (link.AppName);
 				AddedApp.GetComponent<CrossLinksAppPanel> ().SetBundleName (link.BundleName);
