@@ -71,8 +71,7 @@ abstract public class ActiveAbility : Ability
                 { typeof(NormalBot), NormalCast },
                 { typeof(HardBot), HardCast }
             };
-        Action cast = dict[typeof(T)];
-        cast();
+        dict[typeof(T)]();
     }
 
     public event Action<ActiveAbility, AbilityUsedEventArgs> Used;

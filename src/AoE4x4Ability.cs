@@ -54,8 +54,7 @@ public class AoE4x4Ability : ActiveAbility
         var shotZoneFirstPoint = Point.RandomInArea(new Point(0, 0), new Point(width - 4, height - 4));
         var shotZoneSecondPoint = shotZoneFirstPoint.Add(3, 3);
         var field = _config.EnemyField;
-        var shot = Point.PointsBetween(shotZoneFirstPoint, shotZoneSecondPoint).Where(p => field.PointToCell(p).SupportsShot);
-        return shot;
+        return Point.PointsBetween(shotZoneFirstPoint, shotZoneSecondPoint).Where(p => field.PointToCell(p).SupportsShot);
     }
 
 

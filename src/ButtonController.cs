@@ -48,8 +48,7 @@ public class ButtonController : MonoBehaviour {
 
     private void CloseTopmostAd()
     {
-        var popAd = activeAds.Pop();
-        popAd.Close();
+        activeAds.Pop().Close();
     }
 
     private void OnBackButtonPressed()

@@ -38,10 +38,9 @@ public class GameModeSelectionPanel : Panel
 	{
 		if (_grayMaterial == null)
 			_grayMaterial = new Material(blackNWhite);
-		Material mat = _grayMaterial;
 		Text txt = sender.gameObject.transform.GetComponentInChildren<Text>();
-		this.buttonBackground.ForEach(btn => btn.material = mat);
-		this.buttonText.ForEach(text => text.material = mat);
+		this.buttonBackground.ForEach(btn => btn.material = _grayMaterial);
+		this.buttonText.ForEach(text => text.material = _grayMaterial);
 		sender.material = null;
 		txt.material = null;
 		// The sender must be in buttonBackground; otherwise IndexOf gives -1 and the array lookup

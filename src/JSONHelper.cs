@@ -9,8 +9,7 @@ public class JSONHelper<T>
 	public T ParseFrom(string path)
     {
 		TextAsset f = (TextAsset)Resources.Load(path);
-        string s = f.text;
-		return JsonConvert.DeserializeObject<T>(s);
+		return JsonConvert.DeserializeObject<T>(f.text);
     }
 
     public void Save(T obj, string path)

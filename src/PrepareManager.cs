@@ -166,9 +166,7 @@ public class PrepareManager
 	{
 		int deckCount = _ships.Where(s => s.IsOnField).Sum(s => s.BodyLength);
         bool limitIsNotReached = MissionFactory.Current.Limit >= deckCount + ship.BodyLength;
-		bool anotherShipOnTheWay = limitIsNotReached && _field.TrySet(ship);
-		
-		return anotherShipOnTheWay;
+		return limitIsNotReached && _field.TrySet(ship);
     }
 
     private bool DuplicateRequired(Ship ship)

@@ -36,8 +36,7 @@ namespace Crosspromo {
 			yield return IconFile;
 			if (IconFile.error == null) {
 				Texture2D IconTexture = IconFile.texture;
-				Sprite Icon = new Sprite ();
-				Icon = Sprite.Create (IconTexture, new Rect (0, 0, IconTexture.width, IconTexture.height),Vector2.zero);
+				Sprite Icon = Sprite.Create (IconTexture, new Rect (0, 0, IconTexture.width, IconTexture.height),Vector2.zero);
 				AppIcon.GetComponent<Image>().color = new Color32 (255, 255, 255, 255);
 				AppIcon.GetComponent<Image>().sprite = Icon;
 			}
