@@ -98,14 +98,14 @@ public class GameOverPanel : Panel
 			InGameController.gameOverMode = true;
 		}
 
-		// Level 0 is a quick game; at level 0 or level 50 a win hides the next-level button and
-		// moves restart into its place.
+		// Level 0 is a quick game; at level 0 or the last campaign level a win hides the next-level
+		// button and moves restart into its place.
 		if (Level.currLevel == 0 && PvEManager._winner == "player")
 		{
 			nextLevelBtn.SetActive(false);
 			restartBtn.transform.position = nextLevelBtn.transform.position;
 		}
-		else if (Level.currLevel == 50 && PvEManager._winner == "player")
+		else if (Level.currLevel == PrecacheManager.levelPassedPrefs.Length && PvEManager._winner == "player")
 		{
 			nextLevelBtn.SetActive(false);
 			restartBtn.transform.position = nextLevelBtn.transform.position;
