@@ -53,22 +53,20 @@ public static class TransitionHelper
     }
     static IEnumerator RotateFunc(MonoBehaviour obj, Vector3 destination, float speed, System.Action callback)
     {
+        var dir = destination - obj.transform.position;
+        var angle = Mathf.Atan2(dir.y, dir.x) * Mathf.Rad2Deg - 90;
+        var from = obj.transform.rotation;
+        var rot = 0f;
+        while (rot <= 1f)
         {
-            var dir = destination - obj.transform.position;
-            var angle = Mathf.Atan2(dir.y, dir.x) * Mathf.Rad2Deg - 90;
-            var from = obj.transform.rotation;
-            var rot = 0f;
-            while (rot <= 1f)
-            {
-                obj.transform.rotation = Quaternion.Lerp(from, Quaternion.AngleAxis(angle, Vector3.forward), rot);
-                rot += 0.05f;
-                yield return null;
-            }
-            obj.transform.rotation = Quaternion.AngleAxis(angle, Vector3.forward);
-            if (callback != null)
-            {
-                callback();
-            }
+            obj.transform.rotation = Quaternion.Lerp(from, Quaternion.AngleAxis(angle, Vector3.forward), rot);
+            rot += 0.05f;
+            yield return null;
+        }
+        obj.transform.rotation = Quaternion.AngleAxis(angle, Vector3.forward);
+        if (callback != null)
+        {
+            callback();
         }
     }
 }
