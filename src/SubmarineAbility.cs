@@ -103,7 +103,7 @@ public class SubmarineAbility : ActiveAbility
 
             // OrderByDescending is stable, so among equal scores the earliest candidate wins, row
             // by row from the bottom and then left to right.
-            var best = pointsWithArea.OrderByDescending(anonType => anonType.Area.Count()).First();
+            var best = pointsWithArea.OrderByDescending(candidate => candidate.Area.Count()).First();
 
             Point matchAreaPoint = best.MatchPosition;
 
